@@ -102,6 +102,11 @@ public class Host
         return !Application.quitRequested;
     }
 
+    static Vector3 Pixels(string dx, string dy)
+    {
+        return new Vector3(float.Parse(dx, CultureInfo.InvariantCulture), float.Parse(dy, CultureInfo.InvariantCulture), 0f);
+    }
+
     // Runs one typed command (README.md lists them). False once the game has asked to quit.
     public bool Run(string line)
     {
@@ -125,17 +130,17 @@ public class Host
                     return true;
                 case "drag":
                     GameObject strip = GameObject.scene.Find(o => o.name == words[2] && o.transform.parent != null && o.transform.parent.name == words[1]);
-                    Vector3 move = new Vector3(float.Parse(words[3], CultureInfo.InvariantCulture), float.Parse(words[4], CultureInfo.InvariantCulture), 0f);
+                    Vector3 move = Pixels(words[3], words[4]);
                     if (strip == null) break;
                     Input.held.Add(KeyCode.Mouse0);
                     Step(() => { strip.SendMessage("OnMouseEnter"); strip.SendMessage("OnMouseOver"); strip.SendMessage("OnMouseDown"); });
                     Input.held.Add(KeyCode.Mouse0);
-                    Input.mousePosition = Input.mousePosition + move;
+                    Input.mousePosition += move;
                     Step(() => strip.SendMessage("OnMouseExit"));
                     return Step(() => strip.SendMessage("OnMouseUp"));
                 case "orbit":
                     Input.held.Add(System.Enum.Parse<KeyCode>(words[1]));
-                    Input.mousePosition = Input.mousePosition + new Vector3(float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture), 0f);
+                    Input.mousePosition += Pixels(words[2], words[3]);
                     return Step();
                 case "wheel":
                     Input.scrollWheel = float.Parse(words[1], CultureInfo.InvariantCulture);

@@ -84,7 +84,7 @@ public class CameraRotate : MonoBehaviour {
 			r += zoomSpeed;
 			MouseIteraction.isLocked = true;
 		}
-		else {
+		else if (Input.GetAxis("Mouse ScrollWheel") <= 0 && !isZoomPlus) {
 			MouseIteraction.isLocked = false;
 		}
 		// The flags are cleared every step, so one button call zooms by exactly one step.

@@ -379,7 +379,7 @@ public class Main : MonoBehaviour
 
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetKey(KeyCode.Escape)) Back();
 

@@ -53,6 +53,7 @@ public class MouseIteraction : MonoBehaviour
     void OnMouseDown()
     {
         isClicked = true;
+        isFirst = true;
 
     }
     void OnMouseExit()
@@ -87,6 +88,7 @@ public class MouseIteraction : MonoBehaviour
         {
             print("store pos-" + name);
             mouseWorldPos = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 2f));
+            isFirst = false;
 
         }
 

@@ -22,6 +22,7 @@ public class UnityAdsPlacement : MonoBehaviour
         counter = counter + Time.deltaTime;
         if (counter > 30f && cond)
         {
+            cond = false;
             ShowAd();
             Debug.Log("Shaw Ad 30 sec"+counter);
         }
@@ -57,6 +58,7 @@ public class UnityAdsPlacement : MonoBehaviour
         else
         {
             Debug.Log("ad=null");
+            yield return null;
             ShowAd();
         }
         

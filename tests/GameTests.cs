@@ -125,6 +125,15 @@ public class GameTests : IDisposable
             Assert.NotEqual(before, Table());
             AssertTableMatchesCubes();
         }
+
+        // A key pressed in a frame that has no fixed step.
+        int[,,] last = Table();
+        Input.pressed.Add(KeyCode.Q);
+        foreach (GameObject gameObject in GameObject.scene.ToArray()) gameObject.SendMessage("Update");
+        Input.pressed.Clear();
+        Run("wait 10");
+        Assert.NotEqual(last, Table());
+        AssertTableMatchesCubes();
     }
 
     [Fact]
@@ -246,5 +255,14 @@ public class GameTests : IDisposable
         Assert.Equal(1, Count(log.ToString(), "Showing ad rewardedVideo"));
         Run("click goToGAame");
         Assert.NotNull(Find<Main_menu>());
+
+        // The ad is not ready until long after 30 s: it is still shown once.
+        FieldInfo ready = typeof(UnityEngine.Monetization.Monetization).GetField("initialized", BindingFlags.Static | BindingFlags.NonPublic);
+        Run("click Play");
+        ready.SetValue(null, false);
+        Run("wait 1600");
+        ready.SetValue(null, true);
+        Run("wait 1");
+        Assert.Equal(2, Count(log.ToString(), "Showing ad rewardedVideo"));
     }
 }

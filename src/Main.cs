@@ -273,8 +273,7 @@ public class Main : MonoBehaviour
         }
         else
         {
-            Dictionary<int, GameObject> UpdCamera_objects = new Dictionary<int, GameObject>(cubeRotation.getCubesToRot());
-            foreach (GameObject cube in UpdCamera_objects.Values)
+            foreach (GameObject cube in cubeRotation.getCubesToRot().Values)
             {
                 cube.transform.RotateAround(zeroPoint, cubeRotation.getDirVect(), rotAngle);
             }

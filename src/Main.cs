@@ -81,7 +81,6 @@ public class Main : MonoBehaviour
     void Start()
     {
         cubeInRotation = false;
-        CubeRotation cube2 = new CubeRotation(RotCase.Column, 1, true);
 
         rotCubes = new Dictionary<int, GameObject>();
         cubes = new Dictionary<int, GameObject>();

@@ -72,8 +72,6 @@ public class MouseIteraction : MonoBehaviour
             isClickedOn = true;
         }
 
-        Vector3 rotMouseVect = mouseWorldPos - obj.transform.position;
-
         if (isClicked)
         {
         }

@@ -34,9 +34,8 @@ public class DataEditor : MonoBehaviour
     /// <summary>
     /// A method that returns the x position coordinate of a cube by its ID.
     /// </summary>
-    public float getAngleX(int i)
+    public float getPositionX(int i)
     {
-        // Reads cubesX, which holds a position x coordinate and not a rotation.
         return gameData.cubesX[i];
     }
 

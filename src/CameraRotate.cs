@@ -103,9 +103,9 @@ public class CameraRotate : MonoBehaviour {
 		
 		// Roll about the x axis, taken from the quaternion and converted to degrees using 3.14 for
 		// pi.
-		float yaw = (2f * (q.w * q.x + q.y * q.z));
-		float pitch = 1f- 2f * (q.x * q.x + q.y * q.y);
-		roll = Mathf.Atan2(yaw,pitch) * 180.0f/3.14f;
+		float sinRollCosPitch = (2f * (q.w * q.x + q.y * q.z));
+		float cosRollCosPitch = 1f- 2f * (q.x * q.x + q.y * q.y);
+		roll = Mathf.Atan2(sinRollCosPitch,cosRollCosPitch) * 180.0f/3.14f;
 		
 		if (isWaiting) {
 			countTime += Time.deltaTime;

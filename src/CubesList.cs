@@ -10,7 +10,7 @@ public class CubesList
         Dict.Add(i, obj);
     }
 
-    public void RemoveAll(int i, GameObject ogj)
+    public void RemoveAll(int i, GameObject obj)
     {
         Dict.Clear();
     }

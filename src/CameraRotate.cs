@@ -84,9 +84,6 @@ public class CameraRotate : MonoBehaviour {
 			r += zoomSpeed;
 			MouseIteraction.isLocked = true;
 		}
-		else if (Input.GetAxis("Mouse ScrollWheel") <= 0 && !isZoomPlus) {
-			MouseIteraction.isLocked = false;
-		}
 		// The flags are cleared every step, so one button call zooms by exactly one step.
 		isZoomMinus = false;
 		isZoomPlus = false;
